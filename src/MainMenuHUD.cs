@@ -88,6 +88,7 @@ public class MainMenuHUD : MonoBehaviour
 	
 	void moreButtonClick (UIButton sender)
 	{
+		Application.OpenURL("http://studio.example/?utm_source=Android&utm_medium=Reskin");
 	}
 	
 	public void setVisibility (bool visible)
