@@ -75,7 +75,8 @@ public static class ProgressManager
 	public static bool checkDailyReward(DateTime today)
 	{
 		string lastRewardDay = PlayerPrefs.GetString("lastRewardDay", "");
-		if(lastRewardDay == today.ToString(DAY_FORMAT))
+		string todayText = today.ToString(DAY_FORMAT);
+		if(lastRewardDay == todayText)
 			return false;
 		
 		if(lastRewardDay == today.AddDays(-1).ToString(DAY_FORMAT))
@@ -84,7 +85,7 @@ public static class ProgressManager
 			_rewardCounter = 0;
 		
 		_coins += _dailyRewards[_rewardCounter];
-		PlayerPrefs.SetString("lastRewardDay", today.ToString(DAY_FORMAT));
+		PlayerPrefs.SetString("lastRewardDay", todayText);
 		save();
 		return true;
 	}
