@@ -66,7 +66,7 @@ public class CreditsHUD : MonoBehaviour
 		// The back button is anchored but not shifted by the padding, so it stays pinned to the
 		// bottom edge.
 		_backButton.positionFromBottom(0.05f);
-		( (UIButton)_backButton ).onTouchUpInside += backButtonClick;
+		_backButton.onTouchUpInside += backButtonClick;
 		
 		{
 			_beetleButton = UIButton.create(mainToolkit, "sylelia_btn.png", "sylelia_btn.png", 0,0);

@@ -58,7 +58,7 @@ public class DailyRewardHUD : MonoBehaviour
 		// The layout uses 40 pixels between children. The scroll step in fillRewardsLayout assumes
 		// this spacing.
 		_rewardsLayout = new UIScrollableHorizontalLayout(40);
-		_rewardsLayout.setSize((float)Screen.width, 115f);
+		_rewardsLayout.setSize(Screen.width, 115f);
 		_rewardsLayout.positionCenter();
 	}
 	

@@ -184,7 +184,7 @@ public class EnvironmentSelectHUD : MonoBehaviour
 		{
 			// Over 0.36 seconds, picture i moves to 0.5 + (i - current) screen widths. With
 			// current 2, picture 0 goes to -1.5 and picture 2 to the centre.
-			_environmentSprites[i].positionTo(0.36f, new Vector3( UIRelative.xPercentFrom(UIxAnchor.Left, (float)Screen.width, 0.5f + 1 * (i - _currentEnvironment) ),_environmentSprites[i].position.y,_environmentSprites[i].position.z ),Easing.Sinusoidal.easeInOut);
+			_environmentSprites[i].positionTo(0.36f, new Vector3( UIRelative.xPercentFrom(UIxAnchor.Left, Screen.width, 0.5f + 1 * (i - _currentEnvironment) ),_environmentSprites[i].position.y,_environmentSprites[i].position.z ),Easing.Sinusoidal.easeInOut);
 		}
 	}
 	

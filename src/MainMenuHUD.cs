@@ -49,7 +49,7 @@ public class MainMenuHUD : MonoBehaviour
 		_moreButton.initialScale = new Vector3(screen_size, screen_size, 1f);
 		_moreButton.scale = new Vector3(screen_size, screen_size, 1f);
 		_moreButton.positionFromCenter(0.1f, 0);
-		 ( (UIButton)_moreButton ).onTouchUpInside += moreButtonClick;
+		_moreButton.onTouchUpInside += moreButtonClick;
 		
 	}
 	
