@@ -197,8 +197,8 @@ public class EnvironmentSelectHUD : MonoBehaviour
 	
 	void buyButtonClick (UIButton sender)
 	{
-		// On success, the refresh swaps buy for go and updates the coin count. On failure, layer 8
-		// is opened instead.
+		// On success, the refresh swaps buy for go and updates the coin count. On failure, the daily
+		// reward screen is opened instead.
 		bool isBought = ProgressManager.buyEnvironment(_currentEnvironment	);
 		
 		if(isBought)
@@ -207,7 +207,7 @@ public class EnvironmentSelectHUD : MonoBehaviour
 		}
 		else
 		{
-			_menuLogic._menuUI.setActiveLayer(8);
+			_menuLogic._menuUI.setActiveLayer((int)CanvasNames.DAILY_REWARD);
 		}
 	}
 	
