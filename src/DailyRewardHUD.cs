@@ -13,7 +13,7 @@ public class DailyRewardHUD : MonoBehaviour
 	
 	#region private members
 	private UISprite			_gameLogo;
-	private UIZoomButton		_backButton;
+	private UIZoomButton		_nextButton;
 	private UISprite			_lines1;
 	private UISprite			_lines2;
 	
@@ -49,9 +49,9 @@ public class DailyRewardHUD : MonoBehaviour
 		_rewardInfoText.textScale = 0.5f;
 		_rewardInfoText.positionFromBottom(0.38f);
 		
-		_backButton = UIZoomButton.create(mainToolkit, "btn_next.png", "btn_next.png", 0,0);
-		_backButton.positionFromBottom(0.05f);
-		_backButton.onTouchUpInside +=backButtonClick;
+		_nextButton = UIZoomButton.create(mainToolkit, "btn_next.png", "btn_next.png", 0,0);
+		_nextButton.positionFromBottom(0.05f);
+		_nextButton.onTouchUpInside +=nextButtonClick;
 		
 		_rewardsSprites = new List<UISprite>();
 		_rewardsTexts = new List<UITextInstance>();
@@ -125,7 +125,7 @@ public class DailyRewardHUD : MonoBehaviour
 	}
 	#region public methods
 
-	void backButtonClick (UIButton sender)
+	void nextButtonClick (UIButton sender)
 	{
 		_menuLogic._menuUI.setActiveLayer( (int)CanvasNames.MAP_SELECT );
 	}
@@ -133,7 +133,7 @@ public class DailyRewardHUD : MonoBehaviour
 	public void setVisibility (bool visible)
 	{
 		_gameLogo.hidden = !visible;
-		_backButton.hidden = !visible;
+		_nextButton.hidden = !visible;
 		_dailyRewardText.hidden = !visible;
 		_rewardInfoText.hidden = !visible;
 		_lines1.hidden = !visible;
