@@ -172,13 +172,13 @@ public class EnvironmentSelectHUD : MonoBehaviour
 			
 			_coinsText.text = "COINS: "+ProgressManager._coins;
 			
-			scrollCharacteristics();
+			scrollEnvironmentSprites();
 		}
 		_menuLogic.updateBikesVisibility();
 	}
 	
 	
-	private void scrollCharacteristics()
+	private void scrollEnvironmentSprites()
 	{
 		for(int i = 0; i < _environmentSprites.Length; i++)
 		{
