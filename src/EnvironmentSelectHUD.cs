@@ -112,8 +112,7 @@ public class EnvironmentSelectHUD : MonoBehaviour
 		
 		for(int i = 0; i < _environmentSprites.Length; i++)
 		{
-			UIAnchorInfo ai;
-			ai = new UIAnchorInfo();
+			UIAnchorInfo ai = new UIAnchorInfo();
 			ai.OriginUIxAnchor = UIxAnchor.Center;
 			ai.OriginUIyAnchor = UIyAnchor.Center;
 			ai.ParentUIxAnchor = UIxAnchor.Center;
