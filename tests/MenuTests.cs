@@ -7,7 +7,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job, through the menu scene as the example loads it, then the daily reward rules.
+/// Tests of the launch and of each screen, through the menu scene as the example loads it, then
+/// the daily reward rules.
 /// The game keeps its state in statics, so the tests run one at a time.
 /// </summary>
 public class MenuTests
