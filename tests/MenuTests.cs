@@ -66,9 +66,9 @@ public class MenuTests
 	/// <summary>
 	/// Launches on a day already rewarded, opens the picker and moves it on to the second environment.
 	/// </summary>
-	private static MenuLogic pickSecondEnvironment(int coins)
+	private static MenuLogic pickSecondEnvironment(int coins, bool secondUnlocked = false)
 	{
-		saveGame(coins, 0, TODAY);
+		saveGame(coins, 0, TODAY, secondUnlocked);
 		MenuLogic menuLogic = MenuScene.load();
 		touch(menuLogic, "btn_play.png");
 		touch(menuLogic, "btn_arrow_select_moto.png", 1);
@@ -197,10 +197,7 @@ public class MenuTests
 	[Fact]
 	public void pickerBackRestoresTheSelectionAndGoLeavesTheMenu()
 	{
-		saveGame(0, 0, TODAY, true);
-		MenuLogic menuLogic = MenuScene.load();
-		touch(menuLogic, "btn_play.png");
-		touch(menuLogic, "btn_arrow_select_moto.png", 1);
+		MenuLogic menuLogic = pickSecondEnvironment(0, true);
 		touch(menuLogic, "btn_back.png");
 		touch(menuLogic, "btn_play.png");
 		touch(menuLogic, "btn_arrow_select_moto.png", 1);
